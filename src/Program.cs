@@ -25,12 +25,11 @@ internal class Program {
 	private static void Main(string[] args) {
 		string application_process_name = Application.ExecutablePath;  // we tell Adobe to grant access to the "bin" directory later, where the .swf movie file is
 		string user_flash_settings_path = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), USER_FLASH_SETTINGS_PATH);
-		// BIN_DIRECTORY is relative, so this path and the bin lookups below resolve against the
-		// current working directory, not the executable's folder; launching from elsewhere reports
-		// missing files.
 		string flash_player_filepath = Path.Combine(BIN_DIRECTORY, FLASH_PLAYER_FILE_NAME);
 
 		try {
+			// BIN_DIRECTORY is relative: resolve it beside the executable, wherever the launcher was started from
+			Directory.SetCurrentDirectory(Path.GetDirectoryName(application_process_name));
 			if (Directory.Exists(BIN_DIRECTORY)) {
 				string[] flash_movie_filepaths = Directory.GetFiles(BIN_DIRECTORY, FLASH_MOVIE_FILE_PATTERN);
 				if (flash_movie_filepaths != null && flash_movie_filepaths.Length > 0 && File.Exists(flash_player_filepath)) {
