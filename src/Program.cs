@@ -44,7 +44,8 @@ internal class Program {
 					// exactly one path, the latest run's.
 					using (StreamWriter sw = File.CreateText(Path.Combine(user_flash_settings_path, FLASH_SETTINGS_FILE_NAME)))
 						sw.WriteLine(Path.Combine(Path.GetDirectoryName(application_process_name), BIN_DIRECTORY));
-					Process.Start(flash_player_filepath, flash_movie_filepath);
+					// Quoted, so a movie name with spaces reaches the player as one argument
+					Process.Start(flash_player_filepath, "\"" + flash_movie_filepath + "\"");
 				} else {
 					MessageBox.Show("Required files not found!\n\nPlease unzip the application before attempting to run.", Path.GetFileNameWithoutExtension(application_process_name), MessageBoxButtons.OK, MessageBoxIcon.Hand);
 				}
