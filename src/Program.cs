@@ -23,13 +23,13 @@ internal class Program {
 	private const string FLASH_SETTINGS_FILE_NAME = "icc.flashconfigtool.cfg";
 
 	private static void Main(string[] args) {
-		string application_process_name = Application.ExecutablePath;  // we tell Adobe to grant access to the "bin" directory later, where the .swf movie file is
+		string application_executable_path = Application.ExecutablePath;  // we tell Adobe to grant access to the "bin" directory later, where the .swf movie file is
 		string user_flash_settings_path = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), USER_FLASH_SETTINGS_PATH);
 		string flash_player_filepath = Path.Combine(BIN_DIRECTORY, FLASH_PLAYER_FILE_NAME);
 
 		try {
 			// BIN_DIRECTORY is relative: resolve it beside the executable, wherever the launcher was started from
-			Directory.SetCurrentDirectory(Path.GetDirectoryName(application_process_name));
+			Directory.SetCurrentDirectory(Path.GetDirectoryName(application_executable_path));
 			if (Directory.Exists(BIN_DIRECTORY)) {
 				string[] flash_movie_filepaths = Directory.GetFiles(BIN_DIRECTORY, FLASH_MOVIE_FILE_PATTERN);
 				if (flash_movie_filepaths != null && flash_movie_filepaths.Length > 0 && File.Exists(flash_player_filepath)) {
@@ -43,17 +43,17 @@ internal class Program {
 					// CreateText overwrites any existing file, so the trust file always holds
 					// exactly one path, the latest run's.
 					using (StreamWriter sw = File.CreateText(Path.Combine(user_flash_settings_path, FLASH_SETTINGS_FILE_NAME)))
-						sw.WriteLine(Path.Combine(Path.GetDirectoryName(application_process_name), BIN_DIRECTORY));
+						sw.WriteLine(Path.Combine(Path.GetDirectoryName(application_executable_path), BIN_DIRECTORY));
 					// Quoted, so a movie name with spaces reaches the player as one argument
 					Process.Start(flash_player_filepath, "\"" + flash_movie_filepath + "\"");
 				} else {
-					MessageBox.Show("Required files not found!\n\nPlease unzip the application before attempting to run.", Path.GetFileNameWithoutExtension(application_process_name), MessageBoxButtons.OK, MessageBoxIcon.Hand);
+					MessageBox.Show("Required files not found!\n\nPlease unzip the application before attempting to run.", Path.GetFileNameWithoutExtension(application_executable_path), MessageBoxButtons.OK, MessageBoxIcon.Hand);
 				}
 			} else {
-				MessageBox.Show("Bin directory not found!\n\nPlease unzip the application before attempting to run.", Path.GetFileNameWithoutExtension(application_process_name), MessageBoxButtons.OK, MessageBoxIcon.Hand);
+				MessageBox.Show("Bin directory not found!\n\nPlease unzip the application before attempting to run.", Path.GetFileNameWithoutExtension(application_executable_path), MessageBoxButtons.OK, MessageBoxIcon.Hand);
 			}
 		} catch (Exception e) {
-			MessageBox.Show("A fatal error has occurred!\n\n" + e.Message, Path.GetFileNameWithoutExtension(application_process_name), MessageBoxButtons.OK, MessageBoxIcon.Hand);
+			MessageBox.Show("A fatal error has occurred!\n\n" + e.Message, Path.GetFileNameWithoutExtension(application_executable_path), MessageBoxButtons.OK, MessageBoxIcon.Hand);
 		}
 	}
 }
